@@ -136,7 +136,9 @@ public static class Scenes
 		var view = Make("FPSCamera", null, 0f, 2f, 0f);
 		view.AddComponent<Camera>();
 		Make("GunView", view.transform).AddComponent<Camera>();
-		Make("Gun", view.transform, 0.3f, -0.3f, 0.5f).AddComponent<Gun>();
+		var gun = Make("Gun", view.transform, 0.3f, -0.3f, 0.5f).AddComponent<Gun>();
+		gun.bullet = Bullet(prefabs.transform);
+		gun.damage = new[] { 50, 75, 100 };
 
 		var level = Make("LevelControl").AddComponent<LevelControlScript>();
 		level.deer = new[] { Zombie(prefabs.transform) };
@@ -172,6 +174,19 @@ public static class Scenes
 		Make(name + "Middle", route, 20f * dir, 0f, 5f);
 		Make(name + "End", route, 43f * dir, 0f, 10f).AddComponent<FinalPoint>();
 		return route;
+	}
+
+	static GameObject Bullet(Transform prefabs)
+	{
+		var b = Make("Bullet", prefabs);
+		b.AddComponent<AudioSource>();
+		b.AddComponent<Rigidbody>();
+		var cam = b.AddComponent<SniperBulletACam>();
+		cam.myCam = Make("BulletCam", b.transform, 0f, 0.3f, -1.5f);
+		cam.myCam.AddComponent<Camera>();
+		cam.bloodEffect = Make("Blood", prefabs);
+		cam.hitFX = Art<AudioClip>("BulletHit");
+		return b;
 	}
 
 	static GameObject Zombie(Transform prefabs)

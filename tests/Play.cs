@@ -25,6 +25,14 @@ static class Play
 		return shown.Split('\n');
 	}
 
+	// runs frames, ten a command, until done holds for what was shown (at most max frames)
+	public static bool Until(System.Func<string[], bool> done, int max = 1200)
+	{
+		for (int i = 0; i < max; i += 10)
+			if (done(Type("frames 10"))) return true;
+		return false;
+	}
+
 	public static bool Active(string name) { return GameObject.Find(name) != null; }
 	public static int Count(string[] shown, string line) { return shown.Count(l => l == line); }
 }
