@@ -146,7 +146,7 @@ public class GamePlayScript : MonoBehaviour {
 			GUI.Label(new Rect(Screen.width * 0.19f, Screen.height * 0.2f, Screen.width * 0.6f, Screen.height * 0.3f), "GAME PAUSED", textStyle);
 			if(GUI.Button(new Rect(Screen.width * 0.18f, Screen.height * 0.8f, Screen.width * 0.2f, Screen.height * 0.1f),string.Empty, menu.customStyles[23])) {
 				Time.timeScale = 1;
-				if(PlayerPrefs.GetString("Sound") != "OFF") {
+				if(PlayerPrefs.GetString("Sound") != "FALSE") {
 					AudioListener.volume = 1;
 				}
 				pause = false;
@@ -154,7 +154,7 @@ public class GamePlayScript : MonoBehaviour {
 			
 			if(GUI.Button(new Rect(Screen.width * 0.4f, Screen.height * 0.8f, Screen.width * 0.2f, Screen.height * 0.1f),string.Empty,menu.customStyles[21])) {
 				Time.timeScale = 1;
-				if(PlayerPrefs.GetString("Sound") != "OFF") {
+				if(PlayerPrefs.GetString("Sound") != "FALSE") {
 					AudioListener.volume = 1;
 				}
 				pause = false;
@@ -163,7 +163,7 @@ public class GamePlayScript : MonoBehaviour {
 			
 			if(GUI.Button(new Rect(Screen.width * 0.62f, Screen.height * 0.8f, Screen.width * 0.2f, Screen.height * 0.1f),string.Empty, menu.customStyles[22])) {
 				Time.timeScale = 1;
-				if(PlayerPrefs.GetString("Sound") != "OFF") {
+				if(PlayerPrefs.GetString("Sound") != "FALSE") {
 					AudioListener.volume = 1;
 				}
 				pause = false;

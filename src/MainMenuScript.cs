@@ -558,7 +558,7 @@ public class MainMenuScript : MonoBehaviour
 
 
 
-					PlayerPrefs.SetString("MissionObjective", "HShoot Down 8 Zombies In 90 Seconds");
+					PlayerPrefs.SetString("MissionObjective", "Shoot Down 8 Zombies In 90 Seconds");
 
 					gunIndex = 0;
 

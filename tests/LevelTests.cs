@@ -107,4 +107,20 @@ public class LevelTests
 		Assert.True(Play.Until(s => s.Contains("label text \"MISSION SUCCESSFUL\"") && !s.Contains("button next")));
 		Assert.Equal("TRUE", PlayerPrefs.GetString("GameCompleted"));
 	}
+
+	[Fact]
+	public void PauseStopsTimeAndMutesAndResumeKeepsAMutedGameMuted()
+	{
+		Level(1);
+		Assert.Contains("label text \"GAME PAUSED\"", Play.Type("key P"));
+		Assert.True(Time.timeScale == 0f && AudioListener.volume == 0f);
+		Play.Type("click resume");
+		Assert.True(Time.timeScale == 1f && AudioListener.volume == 1f && !GamePlayScript.pause);
+		PlayerPrefs.SetString("Sound", "FALSE");
+		Assert.Contains("label text \"GAME PAUSED\"", Play.Type("tap 1220 660"));
+		Assert.True(Gun.allowShoot && !AnimalBehavior.gunFire);
+		Play.Type("click resume");
+		Assert.True(Time.timeScale == 1f && AudioListener.volume == 0f);
+		Assert.Equal("scene 1 MainMenu", Play.Type("key P", "click menu")[0]);
+	}
 }

@@ -56,16 +56,16 @@ public class MenuTests
 	[Fact]
 	public void LevelGridOpensOnlyUnlockedLevelsAndStoresTheObjective()
 	{
-		Play.Launch("UnlockedLevel3", "TRUE", "UnlockedLevel2", "true");
+		Play.Launch("UnlockedLevel5", "TRUE", "UnlockedLevel2", "true");
 		string[] grid = Play.Type("key Space", "click play");
 		Assert.Contains("button level1", grid);
-		Assert.Contains("button level3", grid);
+		Assert.Contains("button level5", grid);
 		Assert.DoesNotContain("button level2", grid);
 		Assert.Equal(8, Play.Count(grid, "label lock"));
-		Assert.Contains("button select", Play.Type("click level3"));
-		Assert.Equal("Shoot Two Zombies With Head Shot", PlayerPrefs.GetString("MissionObjective"));
+		Assert.Contains("button select", Play.Type("click level5"));
+		Assert.Equal("Shoot Down 8 Zombies In 90 Seconds", PlayerPrefs.GetString("MissionObjective"));
 		Assert.True(Play.Active("GunModel0") && !Play.Active("GunModel1") && !Play.Active("GunModel2"));
-		Assert.Contains("button level3", Play.Type("click back"));
+		Assert.Contains("button level5", Play.Type("click back"));
 	}
 
 	[Fact]
@@ -115,5 +115,20 @@ public class MenuTests
 		Assert.Equal(1, PlayerPrefs.GetInt("Gun"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Coins"));
 		Assert.Equal("scene 9 Level_4", Play.Type("frames 190")[0]);
+	}
+
+	[Fact]
+	public void AchievementsAreReportedOnceAndTheButtonsSignInFirst()
+	{
+		Play.Launch("UnlockedLevel2", "TRUE", "GameCompleted", "TRUE", "HeadShots", "4");
+		Play.Type("key Space", "frames 30");
+		Assert.Equal(1, Host.log.Count(l => l == "Social.ReportProgress achievement_level_1 100"));
+		Assert.Equal(1, Host.log.Count(l => l == "Social.ReportProgress achievement_level_10 100"));
+		Assert.DoesNotContain("Social.ReportProgress achievement_level_2 100", Host.log);
+		Assert.Equal(1, Host.log.Count(l => l == "Social.ReportScore 4 leaderboard_head_shots"));
+		Play.Launch("OnceOnly", "1");
+		Play.Type("key Space", "click achievements", "click leaderboard");
+		string[] social = Host.log.Where(l => l.StartsWith("Social.")).ToArray();
+		Assert.Equal(new[] { "Social.localUser.Authenticate", "Social.ShowAchievementsUI", "Social.ReportScore 0 leaderboard_head_shots", "Social.ShowLeaderboardUI" }, social);
 	}
 }
