@@ -33,7 +33,7 @@ namespace UnityEngine
 		public void PlayOneShot(AudioClip clip) { Debug.Log("sound " + (clip ? clip.name : "none") + " at volume " + AudioListener.volume); }
 	}
 
-	public enum PlayMode { StopSameLayer, StopAll }
+	public enum PlayMode { StopAll }
 
 	public class AnimationClip : Object
 	{

@@ -50,8 +50,6 @@ namespace UnityEngine
 			float turn = Angle(a, b) * Mathf.Deg2Rad * t;
 			return (na * Mathf.Cos(turn) + side * Mathf.Sin(turn)) * (la + (lb - la) * t);
 		}
-
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	public struct Quaternion
@@ -143,7 +141,6 @@ namespace UnityEngine
 	{
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-		public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 	}
 
@@ -176,6 +173,5 @@ namespace UnityEngine
 		public static int seed { set { numbers = new System.Random(value); } }
 		// the max is excluded
 		public static int Range(int min, int max) { return max > min ? numbers.Next(min, max) : min; }
-		public static float Range(float min, float max) { return min + (float)numbers.NextDouble() * (max - min); }
 	}
 }
