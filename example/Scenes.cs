@@ -278,11 +278,11 @@ public static class Scenes
 		}
 		foreach (Text t in UnityEngine.Object.FindObjectsOfType<Text>())
 			s.Append("text \"" + t.text + "\"\n");
-		foreach (Camera c in UnityEngine.Object.FindObjectsOfType<Camera>())
+		foreach (Camera c in UnityEngine.Object.FindObjectsOfType<Camera>().Where(c => c.enabled))
 			foreach (Collider k in UnityEngine.Object.FindObjectsOfType<Collider>())
 			{
 				Vector3 p = c.WorldToScreenPoint(k.transform.position);
-				if (c.enabled && k.enabled && p.z > 0f && p.x >= 0f && p.x < UnityEngine.Screen.width && p.y >= 0f && p.y < UnityEngine.Screen.height)
+				if (k.enabled && p.z > 0f && p.x >= 0f && p.x < UnityEngine.Screen.width && p.y >= 0f && p.y < UnityEngine.Screen.height)
 					s.Append(c.gameObject.name + " sees " + k.transform.root.gameObject.name + " " + k.tag + " " + Math.Round(p.x) + " " + Math.Round(p.y) + "\n");
 			}
 		return s.ToString();

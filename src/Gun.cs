@@ -19,8 +19,8 @@ public class Gun : MonoBehaviour {
 		if (allowShoot && !GamePlayScript.pause && !GamePlayScript.levelClear && !GamePlayScript.gameOver && Input.GetMouseButtonDown (0)) {
 			RaycastHit hit;
 			Ray ray = GameObject.Find ("FPSCamera").camera.ScreenPointToRay (Input.mousePosition);
-			if (Physics.Raycast (ray, out hit) && hit.transform.root.GetComponent<AnimalBehavior> () != null) {
-				AnimalBehavior target = hit.transform.root.GetComponent<AnimalBehavior> ();
+			AnimalBehavior target = Physics.Raycast (ray, out hit) ? hit.transform.root.GetComponent<AnimalBehavior> () : null;
+			if (target != null) {
 				// this shot decides the level
 				allowShoot = false;
 				if (hit.collider.tag == "Head") {

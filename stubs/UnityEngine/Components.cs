@@ -99,12 +99,12 @@ namespace UnityEngine
 
 		internal override void tick()
 		{
-			Vector3 way = destination - transform.position;
 			float step = speed * Time.deltaTime;
 			if (!enabled || !moving || step <= 0f) return;
-			if (way.magnitude <= step) moving = false;
-			transform.position = way.magnitude <= step ? destination : transform.position + way.normalized * step;
-			if (Mathf.Max(Mathf.Max(way.x, -way.x), Mathf.Max(way.z, -way.z)) > 1e-4f) transform.rotation = Quaternion.LookRotation(new Vector3(way.x, 0f, way.z));
+			Vector3 way = destination - transform.position, flat = new Vector3(way.x, 0f, way.z);
+			moving = way.magnitude > step;
+			transform.position = moving ? transform.position + way.normalized * step : destination;
+			if (flat.magnitude > 1e-4f) transform.rotation = Quaternion.LookRotation(flat);
 		}
 	}
 
