@@ -275,6 +275,10 @@ public class AnimalBehavior : MonoBehaviour {
 
 			case 6: //Angle Detecting
 			float angle2 = Vector3.Angle(walkPoints[walkIndex].position - transform.position,transform.forward);
+			//0 to 360 clockwise: a point on the left lies above 180
+			if(Vector3.Cross(transform.forward,walkPoints[walkIndex].position - transform.position).y < 0f) {
+				angle2 = 360f - angle2;
+			}
 			if((angle2 >= 0f && angle2 <= 45f) || (angle2 >= 315f && angle2 <= 360f)) {
 				if(!run) {
 					state = 1;

@@ -26,7 +26,7 @@ public class GamePlayScript : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		audio.minDistance = 1000f;
-		levelClearFX = (AudioClip) Resources.Load("Failed", typeof(AudioClip));
+		levelClearFX = (AudioClip) Resources.Load("LevelClear", typeof(AudioClip));
 		gameOverFX = (AudioClip) Resources.Load("Failed", typeof(AudioClip));
 		runActiveFX = (AudioClip) Resources.Load("Tense", typeof(AudioClip));
 		Font custom = (Font) Resources.Load("Transfermer Movie",typeof(Font));

@@ -94,9 +94,13 @@ public class LeaderboardAchievement : MonoBehaviour {
 			if (mainScreen && GUI.Button (new Rect (Screen.width * 0.025f, Screen.height * 0.8f, Screen.width * 0.05f , Screen.width * 0.05f), string.Empty , achievementButton)) {
 				if (Social.localUser.authenticated == false) {
 					Social.localUser.Authenticate ((bool success) => {
+						if (success) {
+							Social.ShowAchievementsUI ();
+						}
 					});
+				} else {
+					Social.ShowAchievementsUI ();
 				}
-				Social.ShowAchievementsUI ();
 			}
 
 			if (PlayerPrefs.GetInt ("PostScore") == 1 && Social.localUser.authenticated == true) {
@@ -109,9 +113,13 @@ public class LeaderboardAchievement : MonoBehaviour {
 			if (mainScreen && GUI.Button (new Rect (Screen.width * 0.025f, Screen.height * 0.7f, Screen.width * 0.05f , Screen.width * 0.05f), string.Empty , leaderBoardButton)) {
 				if (Social.localUser.authenticated == false) {
 					Social.localUser.Authenticate ((bool success) => {
+						if (success) {
+							Social.ShowLeaderboardUI ();
+						}
 					});
+				} else {
+					Social.ShowLeaderboardUI ();
 				}
-				Social.ShowLeaderboardUI ();
 			}
 	}
 }

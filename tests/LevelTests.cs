@@ -37,6 +37,7 @@ public class LevelTests
 		Assert.True(!zombie.myHead.enabled && !zombie.myBody.enabled && zombie.zombieDead.activeSelf && !zombie.Zombie.activeSelf);
 		Assert.True(Play.Until(s => s.Contains("label text \"MISSION SUCCESSFUL\"")));
 		Play.Type("frames 30");
+		Assert.Contains("sound LevelClear at volume 1", Host.log);
 		Assert.Equal(50, PlayerPrefs.GetInt("Coins"));
 		Assert.Equal("TRUE", PlayerPrefs.GetString("UnlockedLevel2"));
 		Assert.Equal(1, PlayerPrefs.GetInt("HeadShots"));
@@ -88,6 +89,21 @@ public class LevelTests
 		Assert.True(UnityEngine.Object.FindObjectsOfType<AnimalBehavior>().Length > 2);
 		Assert.True(Play.Until(s => s.Contains("label text \"FAILED\""), 1500));
 		Assert.True(GameObject.Find("Ground").GetComponent<Renderer>().material.color.Equals(new Color(1f, 1f, 1f, 0.3f)));
+	}
+
+	[Fact]
+	public void PlacedZombieTurnsLeftTowardAWalkPointOnItsLeft()
+	{
+		Level(1);
+		AnimalBehavior zombie = Placed();
+		Assert.True(Play.Until(s => zombie.state == 0));
+		Transform point = new GameObject("LeftPoint").transform;
+		point.position = zombie.transform.position + Vector3.Cross(zombie.transform.forward, Vector3.up) * 10f - zombie.transform.forward * 5f;
+		zombie.walkPoints = new[] { point, point };
+		Assert.True(Play.Until(s => zombie.state == 6));
+		float before = Vector3.Angle(point.position - zombie.transform.position, zombie.transform.forward);
+		Play.Type("frames 10");
+		Assert.True(Vector3.Angle(point.position - zombie.transform.position, zombie.transform.forward) < before);
 	}
 
 	[Fact]
