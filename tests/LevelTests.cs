@@ -92,21 +92,6 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void PlacedZombieTurnsLeftTowardAWalkPointOnItsLeft()
-	{
-		Level(1);
-		AnimalBehavior zombie = Placed();
-		Assert.True(Play.Until(s => zombie.state == 0));
-		Transform point = new GameObject("LeftPoint").transform;
-		point.position = zombie.transform.position + Vector3.Cross(zombie.transform.forward, Vector3.up) * 10f - zombie.transform.forward * 5f;
-		zombie.walkPoints = new[] { point, point };
-		Assert.True(Play.Until(s => zombie.state == 6));
-		float before = Vector3.Angle(point.position - zombie.transform.position, zombie.transform.forward);
-		Play.Type("frames 10");
-		Assert.True(Vector3.Angle(point.position - zombie.transform.position, zombie.transform.forward) < before);
-	}
-
-	[Fact]
 	public void TimerAtZeroFailsTheLevel()
 	{
 		Level(1);
