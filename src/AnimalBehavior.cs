@@ -206,7 +206,7 @@ public class AnimalBehavior : MonoBehaviour {
 			}
 			break;
 
-			case 3: //Speed
+			case 3: //running
 			animator.speed = runSpeed;
 			if(!animationStarted) {
 				animationStarted = true;
@@ -273,7 +273,7 @@ public class AnimalBehavior : MonoBehaviour {
 			}
 			break;
 
-			case 6: //Angle Detecting
+			case 6: //turning
 			float angle2 = Vector3.Angle(walkPoints[walkIndex].position - transform.position,transform.forward);
 			//0 to 360 clockwise: a point on the left lies above 180
 			if(Vector3.Cross(transform.forward,walkPoints[walkIndex].position - transform.position).y < 0f) {
@@ -309,7 +309,7 @@ public class AnimalBehavior : MonoBehaviour {
 			}
 			break;
 
-			case 7: //Run Death
+			case 7: //death while running
 			if(animation[currentAnimation].normalizedTime >= 0.62 && !fell) {
 				audio.PlayOneShot(fallFX);
 				fell = true;
@@ -376,10 +376,10 @@ public class AnimalBehavior : MonoBehaviour {
 	
 		//to make shot text
 		Transform textPoint = shotTextPoints[Random.Range(0,shotTextPoints.Length)];
-		GameObject sh = (GameObject) Instantiate(shotText,textPoint.position,textPoint.rotation);
-		sh.GetComponent<Text>().text = shot;
-		sh.transform.parent = canvas.transform;
-		Destroy(sh,1.5f);
+		GameObject newShotText = (GameObject) Instantiate(shotText,textPoint.position,textPoint.rotation);
+		newShotText.GetComponent<Text>().text = shot;
+		newShotText.transform.parent = canvas.transform;
+		Destroy(newShotText,1.5f);
 	}
 
 	//this function is to play the cry sound
